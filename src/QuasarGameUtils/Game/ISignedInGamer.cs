@@ -1,0 +1,7 @@
+namespace Quasar.GameUtils.Game
+{
+    public interface ISignedInGamer
+    {
+        string Gamertag { get; }
+    }
+}
