@@ -22,6 +22,8 @@ namespace Tests
         public void GeneratedCodeChecksBackToItsValues()
         {
             Assert.All(code.Split(' '), group => Assert.Equal(6, group.Length));
+            // the code made for Alice on .NET 10: the same on every runtime
+            Assert.Equal("F6IXZI DYS0CA FH6U2D 4NBCFI", code);
             Assert.True(Import.CheckCode(PlayerIndex.One, code, out uint xp, out uint coins, out uint cash));
             Assert.Equal(new uint[] { 150000, 320, 45 }, new[] { xp, coins, cash });
         }

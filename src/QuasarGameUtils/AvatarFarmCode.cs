@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using Quasar.GameUtils.Game;
 using Microsoft.Xna.Framework;
@@ -17,7 +18,7 @@ namespace AvatarFarmImport
             }
             string gamertag = gamer.Gamertag;
 
-            uint hash = (uint)gamertag.GetHashCode();
+            uint hash = gamertag.Aggregate(2166136261, (h, c) => (h ^ c) * 16777619);
 
             StringBuilder sb = new StringBuilder(100);
             GetChars(xp + (hash & 0xFF0000), sb);
@@ -59,7 +60,7 @@ namespace AvatarFarmImport
             }
 
             string gamertag = gamer.Gamertag;
-            uint hash = (uint)gamertag.GetHashCode();
+            uint hash = gamertag.Aggregate(2166136261, (h, c) => (h ^ c) * 16777619);
 
             int index = 0;
 
