@@ -123,14 +123,14 @@ namespace AvatarFarmImport
 
         static uint GetCharVal(char c)
         {
-            char lc = char.ToUpperInvariant(c);
-            if (lc >= 'A' && lc <= 'Z')
+            char upper = char.ToUpperInvariant(c);
+            if (upper >= 'A' && upper <= 'Z')
             {
-                return (uint)(lc - 'A');
+                return (uint)(upper - 'A');
             }
-            if (lc >= '0' && lc <= '9')
+            if (upper >= '0' && upper <= '9')
             {
-                return (uint)(lc - '0' + 26);
+                return (uint)(upper - '0' + 26);
             }
             return 0;
         }
