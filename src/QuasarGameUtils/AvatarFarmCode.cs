@@ -18,7 +18,7 @@ namespace AvatarFarmImport
             }
             string gamertag = gamer.Gamertag;
 
-            uint hash = gamertag.Aggregate(2166136261, (h, c) => (h ^ c) * 16777619);
+            uint hash = GetHash(gamertag);
 
             StringBuilder sb = new StringBuilder(100);
             GetChars(xp + (hash & 0xFF0000), sb);
@@ -60,7 +60,7 @@ namespace AvatarFarmImport
             }
 
             string gamertag = gamer.Gamertag;
-            uint hash = gamertag.Aggregate(2166136261, (h, c) => (h ^ c) * 16777619);
+            uint hash = GetHash(gamertag);
 
             int index = 0;
 
@@ -71,6 +71,12 @@ namespace AvatarFarmImport
             uint hash2 = ReadChars(text, ref index);
             hash = (hash << 2) + (xp >> 2) * 67 + (coins << 2) * 24 + (cash << 3) * 12;
             return hash2 == hash;
+        }
+
+        // 32-bit FNV-1a: the same on every runtime, unlike string.GetHashCode
+        static uint GetHash(string gamertag)
+        {
+            return gamertag.Aggregate(2166136261, (h, c) => (h ^ c) * 16777619);
         }
 
         static void GetChars(uint value, StringBuilder sb)
